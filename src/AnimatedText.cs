@@ -1,0 +1,49 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class AnimatedText : MonoBehaviour {
+
+    public Text TextArea;
+    public string[] MissionStateMent;
+    int stringIndex;
+    int CharterIndex;
+    
+    void Start () {
+       StartCoroutine("WaitForNextLetter");
+    }
+
+    /// <summary>
+    /// Every 0.1 seconds shows one more letter of the current statement; 'Substring(0,
+    /// CharterIndex)' allows CharterIndex up to Length, so a 5-letter string takes 6 ticks.
+    /// </summary>
+    IEnumerator WaitForNextLetter()
+    {
+        while(true)
+        {
+            
+            yield return new WaitForSeconds(0.1f);
+            // Once past the end the loop keeps waiting without changing the text.
+            if(CharterIndex > MissionStateMent[stringIndex].Length)
+            {
+                continue;
+            }
+            else
+            {
+                TextArea.text = MissionStateMent[stringIndex].Substring(0, CharterIndex);
+                CharterIndex++;
+            }
+        }
+    }
+
+    IEnumerator ClearingScreen()
+    {
+        yield return new WaitForSeconds(5);
+        this.gameObject.SetActive(false);
+    }
+
+    // Update is called once per frame
+    void Update () {
+	
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class BarrelDestroy : MonoBehaviour {
+    public int health;
+    AudioSource audiosource;
+    public AudioClip[] Sounds;
+    public Transform explosion;
+    Quaternion randomRot;
+
+    void Start () {
+        audiosource = GetComponent<AudioSource>();
+    }
+	
+	void Update () {
+		
+	}
+
+    public void BarrelDamage(int damage)
+    {
+        health -= damage;
+        // Strictly below zero, so a barrel left at exactly 0 health survives.
+        if (health < 0)
+        {
+            BarrelExplosion ();
+        }
+    }
+
+    void BarrelExplosion()
+    {
+        Instantiate(explosion, transform.position, transform.rotation);
+        if (audiosource.pitch < 0.5f)
+        {
+            audiosource.pitch = 1;
+        }
+        // Two random clips are started before the object is destroyed.
+        audiosource = GetComponent<AudioSource>();
+        audiosource.PlayOneShot(Sounds[Random.Range(0, Sounds.Length)]);
+        audiosource.PlayOneShot(Sounds[Random.Range(0, Sounds.Length)]);
+        Destroy(gameObject);
+    }
+}
