@@ -23,15 +23,13 @@ public class AnimatedText : MonoBehaviour {
         {
             
             yield return new WaitForSeconds(0.1f);
-            // Once past the end the loop keeps waiting without changing the text.
+            TextArea.text = MissionStateMent[stringIndex].Substring(0, CharterIndex);
+            CharterIndex++;
+            // Once the whole statement shows, typing stops and ClearingScreen hides it 5 seconds on.
             if(CharterIndex > MissionStateMent[stringIndex].Length)
             {
-                continue;
-            }
-            else
-            {
-                TextArea.text = MissionStateMent[stringIndex].Substring(0, CharterIndex);
-                CharterIndex++;
+                StartCoroutine("ClearingScreen");
+                yield break;
             }
         }
     }

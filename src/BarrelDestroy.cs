@@ -18,8 +18,7 @@ public class BarrelDestroy : MonoBehaviour {
     public void BarrelDamage(int damage)
     {
         health -= damage;
-        // Strictly below zero, so a barrel left at exactly 0 health survives.
-        if (health < 0)
+        if (health <= 0)
         {
             BarrelExplosion ();
         }

@@ -14,8 +14,8 @@ public class ZombieAI : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Looks for the lowercase tag "player" and needs a match before the first Update.
-		playerTarget = GameObject.FindGameObjectWithTag ("player");
+		// Looks for the tag "Player" and needs a match before the first Update.
+		playerTarget = GameObject.FindGameObjectWithTag ("Player");
 		agent = GetComponent<UnityEngine.AI.NavMeshAgent> ();
 		GameObject gameControllerObj = GameObject.FindGameObjectWithTag("GameController");
 		gameController = gameControllerObj.GetComponent<GameController>();
