@@ -75,9 +75,7 @@ public static class Play {
 		agent.stoppingDistance = 1.5f;
 
 		var soldier = Add<WayPoint>("Soldier", 5, 0, 0);
-		soldier.waypoint = Row("SoldierPoint", 2, true).Select(p => p.transform).ToArray();
-		soldier.waypoint[0].position = new Vector3(5, 0, 3);
-		soldier.waypoint[1].position = new Vector3(8, 0, 3);
+		soldier.waypoint = Points("SoldierPoint", new Vector3(5, 0, 3), new Vector3(8, 0, 3));
 		soldier.anims = new[] { "walk" };
 		soldier.pauseDuration = 1;
 		soldier.dampingLook = 5;
@@ -85,9 +83,7 @@ public static class Play {
 		soldier.gameObject.AddComponent<Animation>();
 
 		var runner = Add<WayPointRun>("Runner", -5, 0, 0);
-		runner.waypoint = Row("RunnerPoint", 2, true).Select(p => p.transform).ToArray();
-		runner.waypoint[0].position = new Vector3(-5, 0, 3);
-		runner.waypoint[1].position = new Vector3(-8, 0, 3);
+		runner.waypoint = Points("RunnerPoint", new Vector3(-5, 0, 3), new Vector3(-8, 0, 3));
 		runner.anims = new[] { "run" };
 		runner.patrolSpeed = 5;
 		runner.dampingLook = 5;
@@ -95,9 +91,7 @@ public static class Play {
 		runner.gameObject.AddComponent<Animation>();
 
 		var helicopter = Add<AirWayPoint>("Helicopter", 0, 10, -5);
-		helicopter.waypoint = Row("AirPoint", 2, true).Select(p => p.transform).ToArray();
-		helicopter.waypoint[0].position = new Vector3(0, 10, 0);
-		helicopter.waypoint[1].position = new Vector3(4, 10, 0);
+		helicopter.waypoint = Points("AirPoint", new Vector3(0, 10, 0), new Vector3(4, 10, 0));
 		helicopter.loop = false;
 		helicopter.pauseDuration = 0.5f;
 		helicopter.dampingLook = 5;
@@ -132,6 +126,12 @@ public static class Play {
 
 	static GameObject[] Row (string name, int count, bool active) =>
 		Enumerable.Range(0, count).Select(i => Obj(name + i, active)).ToArray();
+
+	static Transform[] Points (string name, params Vector3[] places) => places.Select((place, i) => {
+		var point = Obj(name + i).transform;
+		point.position = place;
+		return point;
+	}).ToArray();
 
 	static T Add<T> (string name, float x = 0, float y = 0, float z = 0) where T : Component, new() {
 		var obj = Obj(name);
