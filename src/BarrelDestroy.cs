@@ -33,8 +33,8 @@ public class BarrelDestroy : MonoBehaviour {
         }
         // Two random clips are started before the object is destroyed.
         audiosource = GetComponent<AudioSource>();
-        audiosource.PlayOneShot(Sounds[Random.Range(0, Sounds.Length)]);
-        audiosource.PlayOneShot(Sounds[Random.Range(0, Sounds.Length)]);
+        AudioSource.PlayClipAtPoint(Sounds[Random.Range(0, Sounds.Length)], transform.position);
+        AudioSource.PlayClipAtPoint(Sounds[Random.Range(0, Sounds.Length)], transform.position);
         Destroy(gameObject);
     }
 }

@@ -92,7 +92,7 @@ void Start () {
 		    gunsBuyText[0].text = "" + lockGunsPrice[0];
 		    gunsBuyText[1].text = "" + lockGunsPrice[1];
 		    gunSelectonalPanel.SetActive(false);
-			mainPanel.SetActive(true);
+			mainPanel.SetActive(!isLevelSelection);
 		
 		} 
 

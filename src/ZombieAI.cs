@@ -28,10 +28,10 @@ public class ZombieAI : MonoBehaviour {
 		if (dist <= agent.stoppingDistance) {
 			agent.velocity = Vector3.zero;
 			agent.Stop();
-			// Attack runs 10 seconds after this call. It is called again on every frame spent in
-			// range.
-			Invoke("Attack", 10);
+			// Attack runs 10 seconds after this call; one is queued at a time while in range.
+			if (!IsInvoking("Attack")) Invoke("Attack", 10);
 		} else {
+			agent.Resume();
 			GetComponent<Animation>().CrossFade(anims[0], 0.1f);
 		}
 	}

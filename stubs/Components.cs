@@ -38,6 +38,13 @@ namespace UnityEngine {
 		public void PlayOneShot (AudioClip clip) {
 			Console.WriteLine("PlayOneShot " + clip.name);
 		}
+
+		/// <summary>Plays from a new object, which stays in the scene here as a clip has no length.</summary>
+		public static void PlayClipAtPoint (AudioClip clip, Vector3 position) {
+			var source = new GameObject("One shot audio").AddComponent<AudioSource>();
+			source.transform.position = position;
+			source.PlayOneShot(clip);
+		}
 	}
 
 	public static class AudioListener {
@@ -116,7 +123,7 @@ namespace UnityEngine.UI {
 }
 
 namespace UnityEngine.AI {
-	/// <summary>Walks straight toward its destination at speed until within stoppingDistance, and not after Stop.</summary>
+	/// <summary>Walks straight toward its destination at speed until within stoppingDistance, and not from Stop to Resume.</summary>
 	public class NavMeshAgent : MonoBehaviour {
 		public float speed = 3.5f;
 		public float stoppingDistance;
@@ -130,6 +137,10 @@ namespace UnityEngine.AI {
 
 		public void Stop () {
 			stopped = true;
+		}
+
+		public void Resume () {
+			stopped = false;
 		}
 
 		void Update () {

@@ -107,6 +107,8 @@ namespace UnityEngine {
 			invokes.Add((methodName, Time.time + time));
 		}
 
+		public bool IsInvoking (string methodName) => invokes.Any(i => i.method == methodName);
+
 		/// <summary>Runs the Invokes and coroutine steps that are due, within a hundredth of a frame.</summary>
 		internal void Tick () {
 			float now = Time.time + Engine.Step / 100;

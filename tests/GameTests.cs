@@ -67,10 +67,13 @@ public class GameTests : SceneTest {
 		Assert.Equal(100, Player.currentHealth);
 		Engine.Run(1);
 		Assert.Equal("attack", zombie.GetComponent<Animation>().playing);
-		Assert.InRange(Player.currentHealth, 1, 99);
+		Assert.Equal(98, Player.currentHealth, 3);
 		Assert.Equal(stop.ToString(), zombie.transform.position.ToString());
-		Engine.Run(2);
-		Assert.True(On("LoseDialog"));
+		Engine.Run(10.5f);
+		Assert.Equal(96, Player.currentHealth, 3);
+		Find("Player").transform.position = new Vector3(0, 0, -5);
+		Engine.Run(1);
+		Assert.InRange(zombie.transform.position.z, -2.5f, 0);
 	}
 
 	[Fact]
@@ -133,6 +136,7 @@ public class GameTests : SceneTest {
 		Assert.False(On("Barrel"));
 		Near(new Vector3(-3, 0, 4), Find("Explosion"), 0);
 		Assert.Equal(2, output.ToString().Split('\n').Count(l => l.StartsWith("PlayOneShot ")));
+		Assert.Equal(2, Engine.Scene.Count(g => g.name == "One shot audio"));
 	}
 
 	[Fact]

@@ -42,7 +42,7 @@ public class MenuTests : SceneTest {
 		MainMenu.isLevelSelection = true;
 		Open("MainMenu");
 		Assert.Equal(new[] { "BottomLeftNativeAd", "TopLeftNativeAd" }, AdsScript.OnScreen);
-		Assert.True(On("LevelSelectionPanel"));
+		Assert.True(On("LevelSelectionPanel") && !On("MainPanel"));
 		Assert.Equal(new[] { false, true }, Row("ModeScroll", 2));
 
 		MainMenu.isLevelSelection = false;
