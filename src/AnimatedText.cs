@@ -7,7 +7,7 @@ public class AnimatedText : MonoBehaviour {
     public Text TextArea;
     public string[] MissionStateMent;
     int stringIndex;
-    int CharterIndex;
+    int characterIndex;
     
     void Start () {
        StartCoroutine("WaitForNextLetter");
@@ -15,7 +15,7 @@ public class AnimatedText : MonoBehaviour {
 
     /// <summary>
     /// Every 0.1 seconds shows one more letter of the current statement; 'Substring(0,
-    /// CharterIndex)' allows CharterIndex up to Length, so a 5-letter string takes 6 ticks.
+    /// characterIndex)' allows characterIndex up to Length, so a 5-letter string takes 6 ticks.
     /// </summary>
     IEnumerator WaitForNextLetter()
     {
@@ -23,10 +23,10 @@ public class AnimatedText : MonoBehaviour {
         {
             
             yield return new WaitForSeconds(0.1f);
-            TextArea.text = MissionStateMent[stringIndex].Substring(0, CharterIndex);
-            CharterIndex++;
+            TextArea.text = MissionStateMent[stringIndex].Substring(0, characterIndex);
+            characterIndex++;
             // Once the whole statement shows, typing stops and ClearingScreen hides it 5 seconds on.
-            if(CharterIndex > MissionStateMent[stringIndex].Length)
+            if(characterIndex > MissionStateMent[stringIndex].Length)
             {
                 StartCoroutine("ClearingScreen");
                 yield break;
