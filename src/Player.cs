@@ -45,8 +45,7 @@ public class Player : MonoBehaviour {
 
 		currentHealth -= 0.000001f;
 		// The bar's x scale is the health fraction. Example: 60 of 100 gives 0.6.
-		float calc_health = currentHealth/maxHealth;
-		PlayerHealthBar (calc_health);
+		PlayerHealthBar (currentHealth/maxHealth);
 
 	}
 }
