@@ -50,7 +50,7 @@ public class AirWayPoint : MonoBehaviour {
 				}
 		}
 		else{
-			character.Move(dir.normalized*patrolSpeed*(Time.deltaTime));
+			character.Move(dir.normalized*patrolSpeed*Time.deltaTime);
 			Quaternion newRot = Quaternion.LookRotation(wayV3 - transform.position);
 			transform.rotation = Quaternion.Slerp(transform.rotation, newRot, Time.deltaTime*dampingLook);
 		}

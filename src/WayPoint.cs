@@ -41,7 +41,7 @@ public class WayPoint : MonoBehaviour {
 	void Update () {
 
 		// Requires at least one entry in anims.
-		GetComponent<Animation> ().CrossFade ((anims) [0], 0.1f);
+		GetComponent<Animation> ().CrossFade (anims[0], 0.1f);
 			
 		if (currentWaypoint < waypoint.Length)
 			patrol ();

@@ -36,7 +36,7 @@ public class WayPointRun : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		GetComponent<Animation> ().CrossFade ((anims) [0], 0.1f);
+		GetComponent<Animation> ().CrossFade (anims[0], 0.1f);
 			
 		// Once every waypoint has been visited, loop sends it back to the first one. Otherwise it
 		// stays put.
