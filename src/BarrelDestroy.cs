@@ -32,7 +32,6 @@ public class BarrelDestroy : MonoBehaviour {
             audiosource.pitch = 1;
         }
         // Two random clips are started before the object is destroyed.
-        audiosource = GetComponent<AudioSource>();
         AudioSource.PlayClipAtPoint(Sounds[Random.Range(0, Sounds.Length)], transform.position);
         AudioSource.PlayClipAtPoint(Sounds[Random.Range(0, Sounds.Length)], transform.position);
         Destroy(gameObject);
